@@ -1,0 +1,7 @@
+namespace AssistantClass
+{
+   public class SpireXLS
+    {
+
+    }
+}
