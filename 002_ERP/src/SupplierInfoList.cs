@@ -6,6 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using LayeredSkin.Controls;
@@ -216,6 +217,11 @@ namespace ERP
                     // the row at the currency manager's current position invisible. Without this,
                     // filtering out the current row throws.
                     myCurrencyManager.SuspendBinding();
+                    // Mono's SuspendBinding keeps the position, so it is set to -1 here as .NET's
+                    // SuspendBinding does, and put back before binding resumes.
+                    FieldInfo listPosition = typeof(CurrencyManager).GetField("listposition", BindingFlags.Instance | BindingFlags.NonPublic);
+                    object lastPosition = listPosition.GetValue(myCurrencyManager);
+                    listPosition.SetValue(myCurrencyManager, -1);
                     // Each query sets Visible on every row, so filters do not stack. A row hidden
                     // by the last query comes back if it matches this one.
                     foreach (DataGridViewRow row in gv1.Rows)
@@ -318,6 +324,7 @@ namespace ERP
                         else
                             row.Visible = false;
                     }
+                    listPosition.SetValue(myCurrencyManager, lastPosition);
                     myCurrencyManager.ResumeBinding();
                 }
                 else
@@ -390,7 +397,9 @@ namespace ERP
                     // table; the file changes on the next save or close.
                     foreach (DataGridViewRow dataRow in gv1.SelectedRows)
                     {
-                        gv1.Rows.Remove(dataRow);
+                        // Deleting through the bound row view removes it from the table; Mono's
+                        // Rows.Remove on a bound grid drops only the grid row.
+                        ((DataRowView)dataRow.DataBoundItem).Delete();
                     }
                     RiskTotalNumber(gv1);
                     MessageBox.Show(GlobalConfig.DeleteSuccessMessage, GlobalConfig.ToolTipContent);
