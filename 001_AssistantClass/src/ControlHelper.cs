@@ -36,10 +36,6 @@ namespace AssistantClass
                 {
                     pValue = t.GetProperty("SelectedValue");
                 }
-                if (pValue == null)
-                {
-                    pValue = t.GetProperty("Checked");
-                }
                 if (pValue != null)
                 {
                     pValue.SetValue(select, value, null);

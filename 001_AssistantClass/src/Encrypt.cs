@@ -70,7 +70,8 @@ namespace AssistantClass
             CryptoStream cs = new CryptoStream(ms, ct, CryptoStreamMode.Read);
             StreamReader sr = new StreamReader(cs, Encoding.Unicode);
 
-            return sr.ReadToEnd();
+            // PaddingMode.Zeros leaves the padding as trailing '\0' characters.
+            return sr.ReadToEnd().TrimEnd('\0');
         }
 
         /// <summary>

@@ -814,7 +814,7 @@ namespace AssistantClass
         }
         public static string SerializeToString(Object obj)
         {
-            return Encoding.Default.GetString(SerializeToBytes(obj));
+            return Encoding.GetEncoding("ISO-8859-1").GetString(SerializeToBytes(obj));
         }
         public static string SerializeToBase64String(object obj)
         {
@@ -832,7 +832,7 @@ namespace AssistantClass
         }
         public static T Deserialize<T>(string value) where T : class
         {
-            return Deserialize<T>(Encoding.Default.GetBytes(value));
+            return Deserialize<T>(Encoding.GetEncoding("ISO-8859-1").GetBytes(value));
         }
         public static T DeserializeFromBase64String<T>(string value) where T : class
         {

@@ -179,9 +179,8 @@ namespace AssistantClass
             // No '/' makes IndexOf return -1 and Substring throw; a numeral without '/' is not
             // handled.
             string molecule = fractionString.Substring(0, fractionString.IndexOf('/'));
-            // The denominator keeps its leading '/', e.g. "1/2" gives "/2", so the "0" check never
-            // sees "/0"; a zero denominator reaches the division and yields infinity or NaN.
-            string denominator = fractionString.Substring(fractionString.IndexOf('/'));
+            // The denominator is the text after '/', so a zero denominator returns 0.0.
+            string denominator = fractionString.Substring(fractionString.IndexOf('/') + 1);
             if (string.IsNullOrEmpty(denominator) || denominator == "0")
             {
                 return 0.0;

@@ -73,9 +73,6 @@ namespace AssistantClass
                     {
                         result[key] = value;
                     }
-                    // This overwrites the decoded entry with the raw key and value, so the decoded
-                    // key stays beside the raw one.
-                    result[key] = value;
                     if ((i == (count - 1)) && (queryString[i] == '&'))
                     {
                         result[key] = string.Empty;
