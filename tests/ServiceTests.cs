@@ -20,6 +20,22 @@ namespace Tests
     /// </summary>
     public class EmailTests
     {
+        /// <summary>在以测试配置为应用程序配置的域中发邮件</summary>
+        public class Mailer : MarshalByRefObject
+        {
+            public void Send(string address, string subject, string content)
+            {
+                EmailHelper.SendMailUseSmtp(address, subject, content);
+            }
+
+            /// <summary>应用程序邮件设置中的服务器地址与端口</summary>
+            public IPEndPoint Server()
+            {
+                SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                return new IPEndPoint(IPAddress.Parse(smtp.Network.Host), smtp.Network.Port);
+            }
+        }
+
         /// <summary>收一封邮件，返回收件人与邮件正文（含邮件头）</summary>
         private static void Receive(TcpListener listener, List<string> recipients, StringBuilder data)
         {
@@ -56,8 +72,8 @@ namespace Tests
         [Fact]
         public void L23_SendsThroughTheConfiguredSmtpServer()
         {
-            SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
-            TcpListener listener = new TcpListener(IPAddress.Parse(smtp.Network.Host), smtp.Network.Port);
+            Mailer mailer = ConfigDomain.Create<Mailer>();
+            TcpListener listener = new TcpListener(mailer.Server());
             listener.Start();
             List<string> recipients = new List<string>();
             StringBuilder data = new StringBuilder();
@@ -65,7 +81,7 @@ namespace Tests
             server.Start();
             try
             {
-                EmailHelper.SendMailUseSmtp("buyer@example.com", "订单确认", "<b>已发货</b>");
+                mailer.Send("buyer@example.com", "订单确认", "<b>已发货</b>");
                 Assert.True(server.Join(10000));
             }
             finally
@@ -85,7 +101,7 @@ namespace Tests
         public void L23_AFailedSendIsSwallowed()
         {
             // 没有监听时发送失败，错误不抛给调用者
-            EmailHelper.SendMailUseSmtp("buyer@example.com", "无人接收", "内容");
+            ConfigDomain.Create<Mailer>().Send("buyer@example.com", "无人接收", "内容");
         }
     }
 
