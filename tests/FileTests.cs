@@ -212,3 +212,36 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    /// <summary>
+    /// L21 对话框：测试回答打开的对话框。
+    /// </summary>
+    public class DialogTests
+    {
+        [Fact]
+        public void L21_FileAndFolderDialogsReturnTheChoice()
+        {
+            using (Temp temp = new Temp())
+            {
+                string file = temp.Write("a.txt", "a");
+                Gui.Run(gui =>
+                {
+                    gui.FilePath = file;
+                    Assert.Equal(file, ControlHelper.OpenFolderOrFileDialog("文本|*.txt", false));
+                    gui.FilePath = temp["out.xls"];
+                    Assert.Equal("out.xls", ControlHelper.ShowSaveFileDialogEx("(Excel文件)|*.xls"));
+                    gui.FilePath = temp.Folder;
+                    Assert.Equal(temp.Folder, ControlHelper.OpenFolderOrFileDialog());
+
+                    gui.FilePath = null;
+                    Assert.Equal(string.Empty, ControlHelper.OpenFileDialog(null));
+                    Assert.Equal("\\", ControlHelper.ShowSaveFileDialog(null));
+                    Assert.Equal(string.Empty, ControlHelper.ShowSaveFileDialogEx(null));
+                    Assert.Equal(string.Empty, ControlHelper.OpenFolderDialog());
+                });
+            }
+        }
+    }
+}

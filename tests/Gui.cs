@@ -83,6 +83,14 @@ namespace Tests
                     Messages.Add((string)form.GetType().GetField("msgbox_text", Hidden).GetValue(form));
                     form.DialogResult = Answer;
                 }
+                else if (owner != null && owner.GetValue(form) is FolderBrowserDialog)
+                {
+                    if (FilePath != null)
+                    {
+                        ((FolderBrowserDialog)owner.GetValue(form)).SelectedPath = FilePath;
+                    }
+                    form.DialogResult = FilePath == null ? DialogResult.Cancel : DialogResult.OK;
+                }
                 else if (owner != null && owner.GetValue(form) is FileDialog)
                 {
                     FileDialog dialog = (FileDialog)owner.GetValue(form);

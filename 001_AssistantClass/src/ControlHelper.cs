@@ -258,7 +258,7 @@ namespace AssistantClass
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 path = sfd.FileName;
-                strFileName = path.Substring(path.LastIndexOf("\\") + 1);
+                strFileName = path.Substring(path.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             }
             // Only the file name is returned. It is empty when the dialog is cancelled.
             return strFileName;
