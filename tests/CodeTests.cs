@@ -72,7 +72,7 @@ namespace Tests
             FusionChartsHelper.ChartWidth = "50%";
             string money = FusionChartsHelper.CreateCharts("Column3D.swf", 1, true);
             Assert.Contains("numberPrefix='¥'", money);
-            Assert.Contains("id=\"myNext\" ", money.Replace("id=\"myNext\">", "id=\"myNext\" "));
+            Assert.Contains("id=\"myNext\"", money);
             Assert.Contains("width=\"50%\"", money);
             FusionChartsHelper.ChartWidth = "100%";
         }

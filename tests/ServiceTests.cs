@@ -101,7 +101,7 @@ namespace Tests
         public void L23_AFailedSendIsSwallowed()
         {
             // 没有监听时发送失败，错误不抛给调用者
-            ConfigDomain.Create<Mailer>().Send("buyer@example.com", "无人接收", "内容");
+            Assert.Null(Record.Exception(() => ConfigDomain.Create<Mailer>().Send("buyer@example.com", "无人接收", "内容")));
         }
     }
 
