@@ -36,7 +36,7 @@ namespace Tests
             }
         }
 
-        /// <summary>收一封邮件，返回收件人与邮件正文（含邮件头）</summary>
+        /// <summary>收一封邮件，把收件人与邮件正文（含邮件头）记入 recipients 与 data</summary>
         private static void Receive(TcpListener listener, List<string> recipients, StringBuilder data)
         {
             using (TcpClient client = listener.AcceptTcpClient())
