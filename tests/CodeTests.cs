@@ -102,6 +102,9 @@ namespace Tests
 
             Dictionary<string, object> types = ReflectHelper.GetClassTypeList("AssistantClass");
             Assert.All(types, t => Assert.Equal(t.Key, t.Value.GetType().FullName));
+            Assert.Contains("AssistantClass.BaseModel", types.Keys);
+            Assert.Contains("AssistantClass.UriHelper", types.Keys);
+            Assert.Contains("AssistantClass.Transaction", types.Keys);
             Assert.Equal(types.Keys, ReflectHelper.GetClassObjectList("AssistantClass").Keys);
 
             using (Form form = new Form())
@@ -119,7 +122,7 @@ namespace Tests
             }
 
             List<ControlEntity> fields = ReflectHelper.GetControlsArray(new ServiceException { Message = "错误" });
-            Assert.Contains(fields, f => f.Caption == "错误");
+            Assert.Contains(fields, f => f.Caption == "错误" && f.ControlTypeName == "System.String");
             Assert.Empty(ReflectHelper.GetControlsArray((object)null));
             Assert.Contains(ReflectHelper.GetControlsArray("ERP", "AddSupplier"), c => c.Name == "txt_Company");
         }

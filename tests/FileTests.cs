@@ -60,6 +60,11 @@ namespace Tests
                 string error = null;
                 Assert.False(IOHelper.CopyDirectory(temp.Folder + "\\none", temp.Folder + "\\copy2", ref error));
                 Assert.NotEmpty(error);
+                // 子文件夹里的文件复制失败，整个复制也失败（Mono 把文件复制进同名文件夹，故再套一层同名文件夹挡住它）
+                Directory.CreateDirectory(temp["blocked/sub/b.txt/b.txt"]);
+                error = null;
+                Assert.False(IOHelper.CopyDirectory(source, temp.Folder + "\\blocked", ref error));
+                Assert.NotEmpty(error);
 
                 IOHelper.CopyDir(temp["src"], temp["dir"]);
                 Assert.True(File.Exists(temp["dir/sub/b.txt"]));

@@ -151,9 +151,11 @@ namespace Tests
             Assert.Equal(-1, TypeConvertHelper.ObjectToInt(null, -1));
             Assert.Equal(2.5f, TypeConvertHelper.ObjectToFloat("2.5", 0f));
             Assert.Equal(7f, TypeConvertHelper.ObjectToFloat("12345678901", 7f));
+            Assert.Equal(7f, TypeConvertHelper.ObjectToFloat("1.x", 7f));
+            Assert.Equal(7f, TypeConvertHelper.ObjectToFloat("-", 7f));
             Assert.Equal(3.25m, TypeConvertHelper.ObjectToDecimal("3.25", 0m));
             Assert.Equal(new DateTime(2024, 5, 6), TypeConvertHelper.ObjectToDateTime("2024-05-06", DateTime.MinValue));
-            Assert.Equal(DateTime.MinValue, TypeConvertHelper.ObjectToDateTime("不是日期", DateTime.MinValue));
+            Assert.Equal(new DateTime(2000, 1, 1), TypeConvertHelper.ObjectToDateTime("不是日期", new DateTime(2000, 1, 1)));
         }
 
         [Fact]
@@ -189,7 +191,9 @@ namespace Tests
             Assert.Equal("中文", encoded["name"]);
             Assert.Equal("北京", encoded["city"]);
 
+            Assert.Equal("中文", UriHelper.GetQueryString("q=%E4%B8%AD%E6%96%87")["q"]);
             Assert.Equal("中文", UriHelper.MyUrlDeCode("%E4%B8%AD%E6%96%87", null));
+            Assert.Equal("中文", UriHelper.MyUrlDeCode("%e4%b8%ad%e6%96%87", null));
             Assert.Equal("北京", UriHelper.MyUrlDeCode("%B1%B1%BE%A9", null));
             Assert.Equal("北京", UriHelper.MyUrlDeCode("%B1%B1%BE%A9", Encoding.GetEncoding("gb2312")));
             Assert.Null(UriHelper.MyUrlDeCode(null, null));
@@ -210,6 +214,9 @@ namespace Tests
             Assert.Contains("a&amp;&lt;b&gt;.mp3", mp3);
             Assert.Contains("value=\"song &amp; tune.mp3\"", mp3);
             Assert.Contains("application/x-mplayer2", VideoPlayerHelper.RenderHtml("no-extension"));
+            Assert.Contains("classid='clsid:D27CDB6E-AE6D-11cf-96B8-444553540000'", VideoPlayerHelper.RenderHtml("a.flv"));
+            Assert.Contains("0055595A' id=MediaPlayer", VideoPlayerHelper.RenderHtml("a.mpg"));
+            Assert.Contains("src=\"v/clip.mp4\" align=", VideoPlayerHelper.RenderHtml("v/clip.mp4"));
         }
 
         [Fact]
@@ -217,6 +224,9 @@ namespace Tests
         {
             DropDownList list = new DropDownList();
             list.Items.AddRange(ControlHelper.GenerateListItem(new[] { "请选择", "甲", "乙" }));
+            ListItem[] part = ControlHelper.GenerateListItem(new[] { "请选择", "甲", "乙", "丙", "丁" }, 2, 2);
+            Assert.Equal(new[] { "请选择", "乙", "丙" }, part.Select(i => i.Text));
+            Assert.Equal(new[] { "0", "2", "3" }, part.Select(i => i.Value));
             ControlHelper.SetSelectControlDefaultValue(list, "2");
             Assert.Equal("乙", list.SelectedItem.Text);
             ControlHelper.DeleteSelectControlValue(list, "1");
@@ -244,6 +254,7 @@ namespace Tests
             Assert.Equal(new[] { "b", "d" }, ControlHelper.DeleteListItemValue(new[] { new ListItem("a", "x"), new ListItem("b", "y"), new ListItem("c", "x"), new ListItem("d", "z") }, "x").Select(i => i.Text));
 
             Assert.Equal("1,2中", ControlHelper.GetComboCheckBoxValue("1, 2 中!"));
+            Assert.Equal("xyz12", ControlHelper.GetComboCheckBoxValue("x;y<z> (1)+[2]"));
             Assert.Equal("12", ControlHelper.GetComboCheckBoxValue("1a2B", "[a-z]"));
         }
 

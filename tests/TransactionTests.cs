@@ -90,11 +90,12 @@ namespace Tests
                 return Outcome(() => _transaction.TransactionProcess<string>(Insert, company));
             }
 
-            public string Func(string company)
+            public string Func(string company, bool fail = false)
             {
                 return _transaction.TransactionProcess(() =>
                 {
                     Insert(company);
+                    if (fail) throw new InvalidOperationException("写入失败");
                     return company.Length.ToString();
                 });
             }
@@ -194,6 +195,12 @@ namespace Tests
             Assert.Equal("3", _driver.FuncOfT("己公司"));
             Assert.Equal(new[] { Line("丁公司"), Line("戊公司"), Line("己公司") }, Journal().Where(l => l.Contains("丁公司") || l.Contains("戊公司") || l.Contains("己公司")));
             Assert.Equal("0,0,False", _driver.State());
+
+            // Func 失败后不留异常跟踪，下一个事务照常提交
+            Assert.Throws<InvalidOperationException>(() => _driver.Func("庚公司", true));
+            Assert.Equal("0,0,False", _driver.State());
+            Assert.Equal("成功", _driver.Action("辛公司", false));
+            Assert.Contains(Line("辛公司"), Journal());
         }
 
         [Fact]

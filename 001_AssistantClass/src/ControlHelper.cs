@@ -142,13 +142,12 @@ namespace AssistantClass
         {
             var list = new ListItem[length + 1];
             list[0] = new ListItem(data[0], "0");
-            // Items land at their own index i, so the array is only filled without gaps when
-            // startindex is 1. Slot 0 always holds data[0] with value "0", and data must not be
-            // empty. Example: five strings, startindex 1, length 3 give data[0] to data[3] with
-            // values "0" to "3".
+            // Slot 0 always holds data[0] with value "0", and data must not be empty; the items
+            // from startindex follow it, each with its own index as value. Example: five strings,
+            // startindex 2, length 2 give data[0], data[2] and data[3] with values "0", "2", "3".
             for (int i = startindex; i < data.Length && i < startindex + length; i++)
             {
-                list[i] = new ListItem(data[i], i.ToString());
+                list[i - startindex + 1] = new ListItem(data[i], i.ToString());
             }
             return list;
         }
@@ -193,7 +192,7 @@ namespace AssistantClass
                 return Regex.Replace(checkValue, regex, "", RegexOptions.IgnoreCase);
             }
             else
-                return Regex.Replace(checkValue, @"[^0-9a-zA-Z\u4e00-\u9fa5,-|#]+", "", RegexOptions.IgnoreCase);
+                return Regex.Replace(checkValue, @"[^0-9a-zA-Z\u4e00-\u9fa5,\-|#]+", "", RegexOptions.IgnoreCase);
         }
 
         /// <summary>

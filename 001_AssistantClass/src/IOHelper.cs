@@ -509,7 +509,10 @@ namespace AssistantClass
                 for (int j = 0; j < dirs.Length; j++)
                 {
                     string folderName = dirs[j].Name;
-                    CopyDirectory(sourceFolder + "\\" + folderName, targetFolder + "\\" + folderName, copyFile);
+                    if (!CopyDirectory(sourceFolder + "\\" + folderName, targetFolder + "\\" + folderName, ref errorMessage, copyFile))
+                    {
+                        return false;
+                    }
                 }
             }
             catch (Exception ex)

@@ -160,15 +160,19 @@ namespace AssistantClass
                         assembly = Assembly.LoadFrom(assemblyName);
                     }
 
-                    // An instance is made for every type, including abstract classes, interfaces
-                    // and types without a parameterless constructor.
+                    // An instance is tried for every type; abstract classes, interfaces and types
+                    // without a parameterless constructor are skipped.
                     Type[] types = assembly.GetTypes();
                     //给成员变量赋值
                     foreach (Type type in types)
                     {
-                        // The first type that cannot be constructed throws, the loop stops there,
-                        // and only the types added so far are returned.
-                        dic.Add(type.FullName, Activator.CreateInstance(type, true));
+                        try
+                        {
+                            dic.Add(type.FullName, Activator.CreateInstance(type, true));
+                        }
+                        catch
+                        {
+                        }
                     }
                 }
 
@@ -270,7 +274,7 @@ namespace AssistantClass
                 {
                     ctrl = new ControlEntity();
                     ctrl.TranslateCaption = string.Empty;
-                    ctrl.ControlTypeName = info.GetType().ToString();
+                    ctrl.ControlTypeName = info.FieldType.ToString();
                     // Every entry is tagged as Chinese, the source language for translation, and
                     // its translated caption starts empty.
                     ctrl.LanguageType = LanguageType.Chinese;

@@ -418,15 +418,13 @@ namespace AssistantClass
             }
             catch (Exception ex)
             {
-                // The count is reduced and a rollback tried before the exception is recorded,
-                // unlike the Action overloads which record first.
+                TaskHelper.AddExceptionTrack(ex);
+
                 if (func != null)
                 {
                     TaskHelper.ReduceWaitTask();
                     TryRollBackTransaction();
                 }
-
-                TaskHelper.AddExceptionTrack(ex);
 
                 throw;
             }
@@ -457,13 +455,13 @@ namespace AssistantClass
             }
             catch (Exception ex)
             {
+                TaskHelper.AddExceptionTrack(ex);
+
                 if (func != null)
                 {
                     TaskHelper.ReduceWaitTask();
                     TryRollBackTransaction();
                 }
-
-                TaskHelper.AddExceptionTrack(ex);
 
                 throw;
             }

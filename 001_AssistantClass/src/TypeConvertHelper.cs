@@ -343,9 +343,9 @@ namespace AssistantClass
             if (objectValue != null)
             {
                 bool isFloat = Regex.IsMatch(objectValue.ToString(), @"^([-]|[0-9])[0-9]*(\.\w*)?$");
-                if (isFloat)
+                if (isFloat && !float.TryParse(objectValue.ToString(), out theValue))
                 {
-                    theValue = Convert.ToSingle(objectValue);
+                    theValue = defValue;
                 }
             }
             return theValue;
@@ -380,7 +380,7 @@ namespace AssistantClass
                 return dateReault;
             }
 
-            return dateReault;
+            return defaultValue;
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace AssistantClass
         /// <returns></returns>
         public static NameValueCollection GetQueryString(string queryString)
         {
-            return GetQueryString(queryString, null, false);
+            return GetQueryString(queryString, null, true);
         }
 
         /// <summary>
@@ -103,11 +103,11 @@ namespace AssistantClass
             if (encoding == null)
             {
                 var baseEncoding = System.Text.Encoding.UTF8;
-                // The string is decoded and encoded again as UTF-8 and compared with the input; on
-                // a match UTF-8 is used, otherwise GB2312.
+                // The string is decoded and encoded again as UTF-8 and compared with the upper-cased
+                // input; on a match UTF-8 is used, otherwise GB2312.
                 string value = HttpUtility.UrlDecode(str.ToUpper(), baseEncoding);
                 string value2 = HttpUtility.UrlEncode(value, baseEncoding).ToUpper();
-                if (str.Equals(value2)) encoding = System.Text.Encoding.UTF8;
+                if (str.ToUpper().Equals(value2)) encoding = System.Text.Encoding.UTF8;
                 else encoding = System.Text.Encoding.GetEncoding("gb2312");
             }
             return HttpUtility.UrlDecode(str, encoding);

@@ -104,7 +104,7 @@ namespace AssistantClass
                     break;
                 case "flv":
                     html.Append("<div style=\"text-align: center\">");
-                    html.Append(" <OBJECT codeBase='http://download.macromedia.com/pub/shockwave/cabs/flash/swflash.cab#version=4,0,2,0' classid='clsid:27CDB6E-AE6D-11cf-96B8-444553540000' width='" + width + "' height='" + height + "'> ");
+                    html.Append(" <OBJECT codeBase='http://download.macromedia.com/pub/shockwave/cabs/flash/swflash.cab#version=4,0,2,0' classid='clsid:D27CDB6E-AE6D-11cf-96B8-444553540000' width='" + width + "' height='" + height + "'> ");
                     html.Append(" <PARAM NAME='movie' VALUE='" + videoUrl + "'> ");
                     html.Append(" <PARAM NAME='play' VALUE='false'> ");
                     html.Append(" <PARAM NAME='quality' VALUE='high'> ");
@@ -116,7 +116,7 @@ namespace AssistantClass
                     break;
                 case "mpg":
                     html.Append("<div style=\"text-align: center\">");
-		            html.Append(" <object classid='clsid:05589FA1-C356-11CE-BF01-00AA0055595A' " + playerId + " width='" + width + "' height='" + height + "'>");
+		            html.Append(" <object classid='clsid:05589FA1-C356-11CE-BF01-00AA0055595A' id=" + playerId + " width='" + width + "' height='" + height + "'>");
                     html.Append(" <param name='Appearance' value='0'>");
 			        html.Append(" <param name='AutoStart' value='0'>");
 			        html.Append(" <param name='AllowChangeDisplayMode' value='-1'>");
@@ -254,7 +254,7 @@ namespace AssistantClass
                     // to 1 while the object sets AutoStart to 0. Whether playback starts at once
                     // depends on which of the two the browser renders.
                     html.Append("<embed src=\"" + videoUrl + "\"");
-                    html.Append("align=\"baseline\" border=\"0\"");
+                    html.Append(" align=\"baseline\" border=\"0\"");
                     html.Append(" width=\"" + width + "\" height=\"" + height + "\" ");
                     html.Append(" type=\"application/x-mplayer2\"");
                     // The ampersands are already written as &amp; because this literal sits inside
