@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 using AssistantClass;
 using ERP;
@@ -68,6 +69,17 @@ namespace Tests
         private static string Setting(string key)
         {
             return ConfigFileHelper.LoadOrCreateFile(GlobalConfig.ConfigFilePath)[key];
+        }
+
+        /// <summary>保存的用户是 用户名▲Base64(盐):Base64(PBKDF2-SHA256 散列)▲记住密码，且散列出自该密码</summary>
+        private static bool Hashes(string user, string name, string password, string isMindPassWord)
+        {
+            string[] parts = user.Split('▲');
+            string[] saltAndHash = parts[1].Split(':');
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, Convert.FromBase64String(saltAndHash[0]), 10000, HashAlgorithmName.SHA256))
+            {
+                return parts[0] == name && parts[2] == isMindPassWord && saltAndHash[1] == Convert.ToBase64String(pbkdf2.GetBytes(32));
+            }
         }
 
         [Fact]
@@ -315,6 +327,16 @@ namespace Tests
                     Gui.Click(list, "btn_add");
                     Box(Gui.Open<AddSupplier>(), "txt_Company").Text = "Echo";
                     Gui.Click(Gui.Open<AddSupplier>(), "btn_confirm");
+
+                    // 供应商文件写不进去：关闭时报错，窗体与未保存的行都留着
+                    string file = Path.Combine(folder.Folder, "suda.cdlx");
+                    File.Delete(file);
+                    Directory.CreateDirectory(file);
+                    Press(list, Keys.Escape);
+                    Assert.StartsWith(GlobalConfig.SystemErrorMessage, gui.Messages.Last());
+                    Assert.True(list.Visible && !list.IsDisposed);
+                    Directory.Delete(file);
+
                     Press(list, Keys.Escape);
                     Assert.True(list.IsDisposed || !list.Visible);
                 });
@@ -336,7 +358,7 @@ namespace Tests
                     users.Show();
                     DataGridView grid = Grid(users);
                     Assert.Equal(new[] { "admin", "guest" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dc_UserName"].Value));
-                    Assert.Equal("123", grid.Rows[0].Cells["dc_PassWord"].Value);
+                    Assert.Equal("******", grid.Rows[0].Cells["dc_PassWord"].FormattedValue);
 
                     gui.Dialog = form =>
                     {
@@ -345,7 +367,10 @@ namespace Tests
                         Gui.Click(form, "btn_confirm");
                     };
                     Gui.Click(users, "btn_add");
-                    Assert.Equal("admin▲123▲1△guest▲pw▲2△bob▲secret▲2", Setting("UserInfo"));
+                    string[] stored = Setting("UserInfo").Split('△');
+                    Assert.Equal(new[] { "admin▲123▲1", "guest▲pw▲2" }, stored.Take(2));
+                    Assert.True(Hashes(stored[2], "bob", "secret", "2"));
+                    Assert.Equal("******", Grid(users).Rows[2].Cells["dc_PassWord"].FormattedValue);
 
                     grid = Grid(users);
                     Select(grid, 0);
@@ -353,12 +378,25 @@ namespace Tests
                     {
                         Assert.IsType<UserEdit>(form);
                         Assert.Equal("admin", Box(form, "txt_UserName").Text);
-                        Assert.Equal("123", Box(form, "txt_PassWord").Text);
+                        Assert.Equal(string.Empty, Box(form, "txt_PassWord").Text);
                         Box(form, "txt_PassWord").Text = "456";
                         Gui.Click(form, "btn_confirm");
                     };
                     Gui.Click(users, "btn_modify");
-                    Assert.Equal("admin▲456▲1△guest▲pw▲2△bob▲secret▲2", Setting("UserInfo"));
+                    stored = Setting("UserInfo").Split('△');
+                    Assert.True(Hashes(stored[0], "admin", "456", "1"));
+                    Assert.Equal("guest▲pw▲2", stored[1]);
+
+                    // 密码框留空：只改用户名，密码散列不变
+                    Select(Grid(users), 2);
+                    gui.Dialog = form =>
+                    {
+                        Box(form, "txt_UserName").Text = "bobby";
+                        Gui.Click(form, "btn_confirm");
+                    };
+                    Gui.Click(users, "btn_modify");
+                    string bob = Setting("UserInfo").Split('△')[2];
+                    Assert.Equal("bobby▲" + stored[2].Split('▲')[1] + "▲2", bob);
 
                     gui.Dialog = form => Gui.Click(form, "btn_cancel");
                     Gui.Click(users, "btn_add");
@@ -367,7 +405,7 @@ namespace Tests
                     Select(Grid(users), 1);
                     Gui.Click(users, "btn_delete");
                     Assert.Equal("确定删除该条记录吗？", gui.Messages.Last());
-                    Assert.Equal("admin▲456▲1△bob▲secret▲2", Setting("UserInfo"));
+                    Assert.Equal(stored[0] + "△" + bob, Setting("UserInfo"));
 
                     Grid(users).ClearSelection();
                     Gui.Click(users, "btn_modify");

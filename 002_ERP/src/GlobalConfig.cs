@@ -96,9 +96,9 @@ namespace ERP
             // Name or Index breaks the binding without a compile error.
             cbx.DisplayMember = "Name";
             cbx.ValueMember = "Index";
-            // Clears the selection after binding, so nothing is chosen until the user picks an
-            // item.
-            cbx.SelectedIndex = -1;
+            // Selects defaultIndex after binding; the default -1 leaves nothing chosen until the
+            // user picks an item.
+            cbx.SelectedIndex = defaultIndex;
         }
         #endregion
 

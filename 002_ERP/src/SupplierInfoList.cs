@@ -560,11 +560,20 @@ namespace ERP
         }
 
         /// <summary>
-        /// Closing always writes the file, so edits are kept even without pressing save.
+        /// Closing always writes the file, so edits are kept even without pressing save. If the
+        /// file cannot be written, the error is shown and the form stays open with its edits.
         /// </summary>
         private void ERP_FormClosing(object sender, FormClosingEventArgs e)
         {
-            RealSaveExcel();
+            try
+            {
+                RealSaveExcel();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(GlobalConfig.SystemErrorMessage + ex, GlobalConfig.ToolTipContent);
+                e.Cancel = true;
+            }
         }
 
 

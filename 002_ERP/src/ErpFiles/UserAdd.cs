@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 
 namespace ERP.ErpFiles
@@ -38,8 +39,19 @@ namespace ERP.ErpFiles
         /// </summary>
         protected virtual void btn_confirm_Click(object sender, EventArgs e)
         {
-            Csi = new ComboboxSelectItem { Name = txt_UserName.Text, PassWord = txt_PassWord.Text };
+            Csi = new ComboboxSelectItem { Name = txt_UserName.Text, PassWord = HashPassword(txt_PassWord.Text) };
             DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        ///     密码只以加盐散列保存（PBKDF2-SHA256）：Base64(盐):Base64(散列).
+        /// </summary>
+        protected static string HashPassword(string password)
+        {
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, 16, 10000, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(pbkdf2.Salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
+            }
         }
 
         private void btn_cancel_Click(object sender, EventArgs e)
@@ -50,7 +62,7 @@ namespace ERP.ErpFiles
         private void InitializeComponent()
         {
             txt_UserName = new TextBox { Name = "txt_UserName", Location = new Point(90, 20), Size = new Size(180, 23), TabIndex = 0 };
-            txt_PassWord = new TextBox { Name = "txt_PassWord", Location = new Point(90, 56), Size = new Size(180, 23), TabIndex = 1 };
+            txt_PassWord = new TextBox { Name = "txt_PassWord", PasswordChar = '*', Location = new Point(90, 56), Size = new Size(180, 23), TabIndex = 1 };
             btn_confirm = new Button { Name = "btn_confirm", Text = "确　定", Location = new Point(60, 96), Size = new Size(75, 28), TabIndex = 2 };
             btn_cancel = new Button { Name = "btn_cancel", Text = "取　消", Location = new Point(170, 96), Size = new Size(75, 28), TabIndex = 3 };
             btn_confirm.Click += new EventHandler(btn_confirm_Click);

@@ -21,21 +21,23 @@ namespace ERP.ErpFiles
         #region Methods
 
         /// <summary>
-        ///     用 Csi 填充用户名和密码.
+        ///     用 Csi 填充用户名；保存的是密码散列，密码框留空.
         /// </summary>
         public void Init()
         {
             txt_UserName.Text = Csi.Name;
-            txt_PassWord.Text = Csi.PassWord;
         }
 
         /// <summary>
-        ///     确定：把用户名和密码写回 Csi.
+        ///     确定：把用户名写回 Csi；密码框不为空时写回新密码的散列.
         /// </summary>
         protected override void btn_confirm_Click(object sender, EventArgs e)
         {
             Csi.Name = txt_UserName.Text;
-            Csi.PassWord = txt_PassWord.Text;
+            if (!string.IsNullOrEmpty(txt_PassWord.Text))
+            {
+                Csi.PassWord = HashPassword(txt_PassWord.Text);
+            }
             DialogResult = DialogResult.OK;
         }
 

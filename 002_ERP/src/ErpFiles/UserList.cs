@@ -187,6 +187,17 @@ namespace ERP.ErpFiles
             }
         }
 
+        /// <summary>
+        ///     密码列只显示掩码.
+        /// </summary>
+        private void gv1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.ColumnIndex == dc_PassWord.Index && e.Value != null)
+            {
+                e.Value = "******";
+            }
+        }
+
         private void UserList_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)

@@ -160,6 +160,7 @@ namespace ERP.ErpFiles
             gv1.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             gv1.Size = new Size(399, 388);
             gv1.TabIndex = 1;
+            gv1.CellFormatting += new DataGridViewCellFormattingEventHandler(gv1_CellFormatting);
             // 
             // dc_UserName
             // 
