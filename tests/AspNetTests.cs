@@ -56,6 +56,8 @@ namespace Tests
                 case "method":
                     response.Write(InterfaceHelper.GetMethodResult("AssistantClass.BaseModel.SubstringCount", "{'str':'ababab','subStr':'ab'}", "{'str':'String','subStr':'String'}", true) + "\n");
                     response.Write(InterfaceHelper.GetMethodResult("AssistantClass.TypeConvertHelper.ConversionSBCCaseTODBCCase", "{conversionNumber:'<１>'}", "{conversionNumber:'String'}", true) + "\n");
+                    response.Write(InterfaceHelper.GetMethodResult("AssistantClass.BaseModel.SubstringCount", "{'str':'aaa','subStr':'a'}", "{'str':'System.String','subStr':'System.String'}", false) + "\n");
+                    response.Write("[" + InterfaceHelper.GetMethodResult("AssistantClass.TaskHelper.RemoveWaitTask", null, null, false) + "]\n");
                     response.Write((InterfaceHelper.GetMethodResult("AssistantClass.BaseModel.SubstringCount", "{'str':'a','subStr':'b','x':'c'}", "{'str':'String','subStr':'String'}", true) == null) + "\n");
                     try
                     {
@@ -176,7 +178,7 @@ namespace Tests
         [Fact]
         public void L17_CacheAddGetAndRemove()
         {
-            Assert.Equal(new[] { "False", "True", "False", "第一个", "42", "0", "键=第一个,无=", "第一个", "True" }, Lines("cache"));
+            Assert.Equal(new[] { "True", "False", "True", "第一个", "42", "0", "键=第一个,无=", "第一个", "True" }, Lines("cache"));
         }
 
         [Fact]
@@ -202,7 +204,7 @@ namespace Tests
         [Fact]
         public void L19_GetMethodResultInvokesByJsonAndEncodesTheResult()
         {
-            Assert.Equal(new[] { "3", "&lt;1&gt;", "True", "参数长度不匹配！" }, Lines("method"));
+            Assert.Equal(new[] { "3", "&lt;1&gt;", "3", "[]", "True", "参数长度不匹配！" }, Lines("method"));
         }
     }
 }

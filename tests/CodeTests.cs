@@ -56,6 +56,11 @@ namespace Tests
             // 不能求和的类型：逐行写出
             Assert.Equal("<set name='华东' value='0.5' /><set name='华北' value='0.3' />", FusionChartsHelper.CreateXML("地区", "比例", Sales(), 2, out count));
             Assert.Equal(3, count);
+            // 没有对应分支的 x 类型（double）也逐行写出；文字转义后放进属性
+            Assert.Equal("<set name='0.5' value='5' /><set name='0.3' value='3' />", FusionChartsHelper.CreateXML("比例", "金额", Sales(), 2, out count));
+            DataView quoted = Sales();
+            quoted.Table.Rows[1]["地区"] = "A&B's";
+            Assert.Equal("<set name='华东' value='7' /><set name='A&amp;B&apos;s' value='3' />", FusionChartsHelper.CreateXML("地区", "金额", quoted, null, out count));
             Assert.Equal(string.Empty, FusionChartsHelper.CreateXML("", "金额", Sales(), null, out count));
             Assert.Equal(0, count);
         }
@@ -72,7 +77,7 @@ namespace Tests
             FusionChartsHelper.ChartWidth = "50%";
             string money = FusionChartsHelper.CreateCharts("Column3D.swf", 1, true);
             Assert.Contains("numberPrefix='¥'", money);
-            Assert.Contains("id=\"myNext\"", money);
+            Assert.Contains("id=\"1\"", money);
             Assert.Contains("width=\"50%\"", money);
             FusionChartsHelper.ChartWidth = "100%";
         }

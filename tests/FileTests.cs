@@ -28,6 +28,10 @@ namespace Tests
                 Assert.Equal(dashed.Checksum, dashed.GetChecksum(new FileInfo(file)));
                 Assert.Equal(dashed.Checksum, dashed.GetChecksum(new ZlpFileInfo(file)));
                 Assert.Equal(dashed.Checksum, dashed.GetChecksum(new MemoryStream(Encoding.ASCII.GetBytes("abc"))));
+                // 从流的当前位置读到结尾
+                MemoryStream rest = new MemoryStream(Encoding.ASCII.GetBytes("xabc"));
+                rest.ReadByte();
+                Assert.Equal(dashed.Checksum, dashed.GetChecksum(rest));
 
                 CheckSumProvider upper = new CheckSumProvider(ChecksumType.MD5_32, true);
                 // 字符串按 UTF-16LE 计算
@@ -140,6 +144,7 @@ namespace Tests
                 Assert.Equal(new[] { "图纸.123", "abc" }, IOHelper.AnalysisFileName("图纸.123abc"));
                 Assert.Equal(new[] { "12-3", "ab" }, IOHelper.AnalysisFileName("12-3-ab"));
                 Assert.Equal(new[] { "", "readme" }, IOHelper.AnalysisFileName("readme"));
+                Assert.Equal(new[] { "12-3", "" }, IOHelper.AnalysisFileName("12-3"));
 
                 Assert.Equal("路径", new StreamReader(IOHelper.WriteTxt("路径", 2)).ReadToEnd());
                 Assert.Same(Stream.Null, IOHelper.WriteTxt("路径", 3));
@@ -213,6 +218,17 @@ namespace Tests
                 helper.Resume();
                 Assert.True(copy.Join(5000));
                 Assert.True(File.Exists(temp["paused/a.txt"]));
+
+                // 暂停中停止：复制结束，返回 false
+                bool copied = true;
+                helper.Pause();
+                copy = new Thread(() => copied = helper.CopyDirectory(new ZlpDirectoryInfo(temp["src"]), temp["paused-stopped"]));
+                copy.Start();
+                Thread.Sleep(300);
+                helper.Stop();
+                Assert.True(copy.Join(5000));
+                Assert.False(copied);
+                Assert.False(File.Exists(temp["paused-stopped/a.txt"]));
             }
         }
     }

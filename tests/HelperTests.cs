@@ -39,6 +39,7 @@ namespace Tests
             Assert.Equal(hashed.Substring(16), Encrypt.ReEncryptStrByHash("password"));
             Assert.Equal(string.Empty, Encrypt.EncryptStrByHash(""));
             Assert.Equal(string.Empty, Encrypt.DecrypStrByHash("too short"));
+            Assert.Equal("密码 password", Encrypt.DecrypStrByHash(Encrypt.EncryptStrByHash("密码 password")));
 
             string desKey = Convert.ToBase64String(Enumerable.Range(1, 24).Select(i => (byte)i).ToArray());
             string desIv = Convert.ToBase64String(new byte[8]);
@@ -73,7 +74,7 @@ namespace Tests
         {
             Assert.Equal("数据 data", SelvoraDESHelper.Decode(SelvoraDESHelper.Encode("数据 data")));
             Assert.NotEqual("数据 data", SelvoraDESHelper.Encode("数据 data"));
-            Assert.NotEmpty(SelvoraDESHelper.Decode("不是base64"));
+            Assert.Null(SelvoraDESHelper.Decode("不是base64"));
 
             SelvoraDESHelper des = SelvoraDESHelper.CreateDES();
             Assert.Equal("数据 data", des.Decrypt(des.Encrypt("数据 data")));
@@ -140,10 +141,12 @@ namespace Tests
             Assert.Equal(0.75, TypeConvertHelper.TransactFraction("3/4"));
             Assert.Equal(0.0, TypeConvertHelper.TransactFraction("3/0"));
             Assert.Equal(0.0, TypeConvertHelper.TransactFraction(""));
+            Assert.Equal(3.0, TypeConvertHelper.TransactFraction("3"));
             Assert.Equal("2024年", TypeConvertHelper.ConversionSBCCaseTODBCCase("２０２４年"));
             Assert.Equal("1234", TypeConvertHelper.ReplaceNumberComma("1,234", null));
             Assert.Equal(typeof(int), TypeConvertHelper.GetUnderlyingType(typeof(int?)));
             Assert.Equal(typeof(string), TypeConvertHelper.GetUnderlyingType(typeof(string)));
+            Assert.Equal(typeof(List<int>), TypeConvertHelper.GetUnderlyingType(typeof(List<int>)));
             Assert.True(TypeConvertHelper.StringToBool("TRUE", false));
             Assert.False(TypeConvertHelper.StringToBool("False", true));
             Assert.True(TypeConvertHelper.StringToBool("是", true));
@@ -186,6 +189,7 @@ namespace Tests
             Assert.Equal("x=y", query["b"]);
             Assert.Null(query["c"]);
             Assert.Null(query["d"]);
+            Assert.Equal("1", UriHelper.GetQueryString("a=1&")["a"]);
 
             var encoded = UriHelper.GetQueryString("name=%E4%B8%AD%E6%96%87&city=%B1%B1%BE%A9", null, true);
             Assert.Equal("中文", encoded["name"]);
@@ -281,7 +285,8 @@ namespace Tests
                 {
                     Assert.Equal(new Size(400, 200), same.Size);
                 }
-                ThumbnailHelper.MakeThumbnail(temp["missing.png"], temp["none.jpg"], 100, 100);
+                Exception missing = Assert.ThrowsAny<Exception>(() => ThumbnailHelper.MakeThumbnail(temp["missing.png"], temp["none.jpg"], 100, 100));
+                Assert.StartsWith("生成缩略图时出现错误", missing.Message);
                 Assert.False(File.Exists(temp["none.jpg"]));
             }
         }
@@ -312,6 +317,7 @@ namespace Tests
             public decimal Price { get; set; }
             public DateTime Day { get; set; }
             public int? Optional { get; set; }
+            public string Fixed { get { return "固定"; } }
         }
 
         [Fact]
@@ -325,6 +331,7 @@ namespace Tests
             Assert.Equal(1.5m, model.Price);
             Assert.Equal(new DateTime(2024, 1, 2), model.Day);
             Assert.Null(model.Optional);
+            Assert.Equal("固定", model.Fixed);
         }
 
         [Fact]

@@ -98,10 +98,11 @@ namespace Tests
         }
 
         [Fact]
-        public void L23_AFailedSendIsSwallowed()
+        public void L23_AFailedSendReachesTheCaller()
         {
-            // 没有监听时发送失败，错误不抛给调用者
-            Assert.Null(Record.Exception(() => ConfigDomain.Create<Mailer>().Send("buyer@example.com", "无人接收", "内容")));
+            // 没有监听时发送失败，错误抛给调用者
+            Exception failed = Record.Exception(() => ConfigDomain.Create<Mailer>().Send("buyer@example.com", "无人接收", "内容"));
+            Assert.StartsWith("发送邮件时出现错误", failed.Message);
         }
     }
 
@@ -139,6 +140,10 @@ namespace Tests
         public void L22_RunCmdReturnsTheOutput()
         {
             Assert.Equal("你好 world\n", CommandHelper.RunCmd("echo 你好 world"));
+            // 错误输出多于管道容量时也不会卡住
+            System.Threading.Tasks.Task<string> noisy = System.Threading.Tasks.Task.Run(() => CommandHelper.RunCmd("head -c 300000 /dev/zero >&2; echo 完成"));
+            Assert.True(noisy.Wait(10000));
+            Assert.Equal("完成\n", noisy.Result);
         }
 
         [Fact]

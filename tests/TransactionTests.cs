@@ -126,6 +126,30 @@ namespace Tests
                 return outcome + "｜" + seen;
             }
 
+            /// <summary>操作留下一个未关闭的读取器，最外层的提交因此失败</summary>
+            private void InsertLeavingReaderOpen(string company)
+            {
+                Insert(company);
+                SqlTransaction trans = _transaction.GetTransaction();
+                new SqlCommand("SELECT 1", trans.Connection, trans).ExecuteReader();
+            }
+
+            public string ActionWhoseCommitFails(string company)
+            {
+                string called = "无";
+                string outcome = Outcome(() => _transaction.TransactionProcess(() => InsertLeavingReaderOpen(company), () => called = "callback", ex => called = "failCallback：" + ex.GetType().Name));
+                return outcome + "，" + called;
+            }
+
+            public string FuncWhoseCommitFails(string company)
+            {
+                return Outcome(() => _transaction.TransactionProcess(() =>
+                {
+                    InsertLeavingReaderOpen(company);
+                    return company;
+                }));
+            }
+
             /// <summary>本线程的任务计数、异常跟踪数，以及是否还有事务</summary>
             public string State()
             {
@@ -201,6 +225,16 @@ namespace Tests
             Assert.Equal("0,0,False", _driver.State());
             Assert.Equal("成功", _driver.Action("辛公司", false));
             Assert.Contains(Line("辛公司"), Journal());
+        }
+
+        [Fact]
+        public void L16_AFailedOutermostCommitReachesFailCallbackOrTheCaller()
+        {
+            Assert.Equal("成功，failCallback：InvalidOperationException", _driver.ActionWhoseCommitFails("提交失败一"));
+            Assert.Equal("0,0,False", _driver.State());
+            Assert.StartsWith("InvalidOperationException：", _driver.FuncWhoseCommitFails("提交失败二"));
+            Assert.Equal("0,0,False", _driver.State());
+            Assert.DoesNotContain(Journal(), l => l.Contains("提交失败"));
         }
 
         [Fact]

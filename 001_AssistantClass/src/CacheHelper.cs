@@ -12,11 +12,11 @@ namespace AssistantClass {
 
 		public static bool Add(string key, object value, double expireMin) {
 			// Cache.Add leaves an existing entry in place and returns it, returning null only when
-			// the new value is stored.
-			return cache.Add(key, value, null, System.DateTime.Now.AddMinutes(expireMin), System.TimeSpan.Zero, CacheItemPriority.Default, null) != null;
+			// the new value is stored; true means the value was stored.
+			return cache.Add(key, value, null, System.DateTime.Now.AddMinutes(expireMin), System.TimeSpan.Zero, CacheItemPriority.Default, null) == null;
 		}
 		public static bool Add(string key, object value, System.TimeSpan timeSpan) {
-			return cache.Add(key, value, null, System.DateTime.MaxValue, timeSpan, CacheItemPriority.Default, null) != null;
+			return cache.Add(key, value, null, System.DateTime.MaxValue, timeSpan, CacheItemPriority.Default, null) == null;
 		}
 		public static object Get(string key) {
 			return cache[key];

@@ -60,12 +60,11 @@ namespace AssistantClass
         {
             // A null stream yields an empty array, so the checksum is an empty string.
             if (stream == null) return new byte[0];
-            // Reads from the current position but sizes the buffer by the total length. A single
-            // Read call may return fewer bytes than requested, and the rest of the buffer stays
-            // zero.
-            byte[] bytesInfor = new byte[stream.Length];
-            stream.Read(bytesInfor, 0, bytesInfor.Length);           
-            return bytesInfor;
+            // Reads everything from the current position to the end, however many Read calls
+            // that takes.
+            System.IO.MemoryStream bytesInfor = new System.IO.MemoryStream();
+            stream.CopyTo(bytesInfor);
+            return bytesInfor.ToArray();
         }
 
         /// <summary>

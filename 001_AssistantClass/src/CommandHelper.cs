@@ -25,6 +25,8 @@ namespace AssistantClass
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
+            // 错误输出也要读走，否则写满管道的命令会一直等待
+            p.BeginErrorReadLine();
 
             return p.StandardOutput.ReadToEnd();
         }

@@ -11,7 +11,7 @@ namespace AssistantClass
         /// <summary>
         /// 表征数据
         /// </summary>
-        public int dwData; 
+        public System.IntPtr dwData; 
         /// <summary>
         /// 数据长度
         /// </summary>
@@ -19,7 +19,7 @@ namespace AssistantClass
         /// <summary>
         /// 数据
         /// </summary>
-        public int lpData; 
+        public System.IntPtr lpData; 
     }
     /// <summary>
     /// CopyData结构

@@ -96,14 +96,16 @@ namespace AssistantClass
             //允许复制文件
             for (int i = 0; i < files.Length; i++)
             {
-                if (IsStop)
-                {
-                    break;
-                }
-
-                while (IsPause)
+                // Stop also ends a pause, and a stopped copy returns false.
+                while (IsPause && !IsStop)
                 {
                     Thread.Sleep(100);
+                }
+
+                if (IsStop)
+                {
+                    result = false;
+                    break;
                 }
 
                 ZlpFileInfo dealFileInfo = files[i];
@@ -117,14 +119,16 @@ namespace AssistantClass
 
             for (int i = 0; i < dirs.Length; i++)
             {
-                if (IsStop)
-                {
-                    break;
-                }
-
-                while (IsPause)
+                // Stop also ends a pause, and a stopped copy returns false.
+                while (IsPause && !IsStop)
                 {
                     Thread.Sleep(100);
+                }
+
+                if (IsStop)
+                {
+                    result = false;
+                    break;
                 }
 
                 ZlpDirectoryInfo dealDirInfo = dirs[i];
@@ -142,7 +146,7 @@ namespace AssistantClass
                 }
             }
 
-            if (CompletedEvent != null && directoryLevel == 0) CompletedEvent(this, new CompletedEventArgs());
+            if (CompletedEvent != null && directoryLevel == 0 && !IsStop) CompletedEvent(this, new CompletedEventArgs());
             return result;
         }
     }

@@ -37,7 +37,12 @@ namespace AssistantClass
             }
             catch (Exception ex)
             {
-                string info = "发送邮件时出现错误:" + ex.Message + ", 堆栈信息:" + ex.StackTrace;
+                throw new Exception("发送邮件时出现错误:" + ex.Message, ex);
+            }
+            finally
+            {
+                mailMessage.Dispose();
+                smtpClient.Dispose();
             }
         }
 

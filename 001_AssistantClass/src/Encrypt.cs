@@ -162,7 +162,7 @@ namespace AssistantClass
             string rndKey = Convert.ToBase64String(hmacsha.Hash).Substring(0, 16);
 
             byte[] src2 = System.Text.Encoding.ASCII.GetBytes(rndKey.ToCharArray());
-            byte[] encSrc = System.Text.Encoding.ASCII.GetBytes(src.ToCharArray());
+            byte[] encSrc = System.Text.Encoding.UTF8.GetBytes(src.ToCharArray());
             byte[] cipherText = new byte[0];
 
             MemoryStream ms = new MemoryStream();
@@ -210,12 +210,8 @@ namespace AssistantClass
                 stream.Close();
             }
 
-            StringBuilder sb = new StringBuilder();
-            for (int x = 0; x < decryptArray.Length; x++)
-                if (decryptArray[x] > 0)
-                    sb.Append((char)decryptArray[x]);
-
-            return sb.ToString();
+            // 明文按 UTF-8 编码，去掉补齐的零字节后还原
+            return System.Text.Encoding.UTF8.GetString(decryptArray.Where(b => b > 0).ToArray());
         }
 
         /// <summary>
@@ -477,10 +473,11 @@ namespace AssistantClass
         {
             if (stream == null) return new byte[0];
 
-            var bytes = new byte[stream.Length];
-            stream.Read(bytes, 0, bytes.Length);
+            // 从当前位置读到流尾，一次 Read 可能读不满
+            var bytes = new MemoryStream();
+            stream.CopyTo(bytes);
 
-            return bytes;
+            return bytes.ToArray();
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace AssistantClass
                         if (newOjb == null)
                             newOjb = string.Empty;
                         break;
-                    case "float":
+                    case "single":
                         newOjb = TypeConvertHelper.ObjectToFloat(p.GetValue(t, null), 0f);
                         break;
                     case "datetime":
@@ -48,7 +48,8 @@ namespace AssistantClass
                         // continue skips SetValue, so unmatched properties are never written.
                         continue;
                 }
-                p.SetValue(t, newOjb, null);
+                // A property without a setter is left as it is.
+                if (p.CanWrite) p.SetValue(t, newOjb, null);
             }
             return t;
         }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using System.Data;
+using System.Security;
 
 namespace AssistantClass
 {
@@ -213,9 +214,8 @@ namespace AssistantClass
             strSetXML.Append(FusionChartsHelper.yAxisName);
             strSetXML.Append(">");
             strSetXML.Append("</graph>");
-            // The element id is always "myNext" and the size comes from ChartWidth and
-            // ChartHeight, so a second chart from this overload on the same page gets the same id.
-            return InfoSoftGlobal.FusionCharts.RenderChartHTML("../FusionCharts/Charts/" + charts, "", strSetXML.ToString(), "myNext", ChartWidth, ChartHeight, false);
+            // chartId becomes the element id and the size comes from ChartWidth and ChartHeight.
+            return InfoSoftGlobal.FusionCharts.RenderChartHTML("../FusionCharts/Charts/" + charts, "", strSetXML.ToString(), chartId.ToString(), ChartWidth, ChartHeight, false);
         }
 
 
@@ -461,7 +461,7 @@ namespace AssistantClass
                                     {
                                         string a1 = (a.name != null ? a.name.ToString() : string.Empty);
                                         string a2 = (a.value != null ? a.value.ToString() : string.Empty);
-                                        strXML.Append("<set name='" + a1 + "' value='" + a2 + "' />");
+                                        strXML.Append("<set name='" + SecurityElement.Escape(a1) + "' value='" + a2 + "' />");
                                     }
                                 });
                             }
@@ -486,7 +486,7 @@ namespace AssistantClass
                                     {
                                         string a1 = (a.name != null ? a.name.ToString() : string.Empty);
                                         string a2 = (a.value != null ? a.value.ToString() : string.Empty);
-                                        strXML.Append("<set name='" + a1 + "' value='" + a2 + "' />");
+                                        strXML.Append("<set name='" + SecurityElement.Escape(a1) + "' value='" + a2 + "' />");
                                     }
                                 });
                             }
@@ -512,7 +512,7 @@ namespace AssistantClass
                                     {
                                         string a1 = (a.name != null ? a.name.ToString() : string.Empty);
                                         string a2 = (a.value != null ? a.value.ToString() : string.Empty);
-                                        strXML.Append("<set name='" + a1 + "' value='" + a2 + "' />");
+                                        strXML.Append("<set name='" + SecurityElement.Escape(a1) + "' value='" + a2 + "' />");
                                     }
                                 });
                             }
@@ -550,7 +550,7 @@ namespace AssistantClass
                                         // string-x branch.
                                         string a2 = (a.name != null ? a.name.ToString() : string.Empty);
                                         string a1 = (a.value != null ? a.value.ToString() : string.Empty);
-                                        strXML.Append("<set name='" + a1 + "' value='" + a2 + "' />");
+                                        strXML.Append("<set name='" + a1 + "' value='" + SecurityElement.Escape(a2) + "' />");
                                     }
                                 });
                             }
@@ -576,7 +576,7 @@ namespace AssistantClass
                                     {
                                         string a2 = (a.name != null ? a.name.ToString() : string.Empty);
                                         string a1 = (a.value != null ? a.value.ToString() : string.Empty);
-                                        strXML.Append("<set name='" + a1 + "' value='" + a2 + "' />");
+                                        strXML.Append("<set name='" + a1 + "' value='" + SecurityElement.Escape(a2) + "' />");
                                     }
                                 });
                             }
@@ -602,7 +602,7 @@ namespace AssistantClass
                                     {
                                         string a2 = (a.name != null ? a.name.ToString() : string.Empty);
                                         string a1 = (a.value != null ? a.value.ToString() : string.Empty);
-                                        strXML.Append("<set name='" + a1 + "' value='" + a2 + "' />");
+                                        strXML.Append("<set name='" + a1 + "' value='" + SecurityElement.Escape(a2) + "' />");
                                     }
                                 });
                             }
@@ -866,8 +866,12 @@ namespace AssistantClass
                         }
                         #endregion
                     }
-                    // The fallback also runs when x matches no branch at all, for example double
-                    // or bool columns, since isCode is then still true but nothing was written.
+                    else
+                    {
+                        // An x type with no branch, for example double or bool, falls back to the
+                        // raw rows too.
+                        isCode = false;
+                    }
                     if (!isCode)
                     {
                         // Here count is the number of view rows, with no grouping, so repeated x
@@ -883,8 +887,8 @@ namespace AssistantClass
                             if (showCount == null || showCount.Value > (index++))
                             {
                                 // DBNull cells are written as empty attribute text; other values
-                                // use their default ToString.
-                                strXML.Append("<set name='" + (item[xName] != DBNull.Value ? item[xName].ToString() : string.Empty) + "' value='" + (item[yName] != DBNull.Value ? item[yName].ToString() : string.Empty) + "' />");
+                                // use their default ToString, escaped for the attribute.
+                                strXML.Append("<set name='" + (item[xName] != DBNull.Value ? SecurityElement.Escape(item[xName].ToString()) : string.Empty) + "' value='" + (item[yName] != DBNull.Value ? SecurityElement.Escape(item[yName].ToString()) : string.Empty) + "' />");
                             }
                             else
                             {

@@ -135,7 +135,8 @@ namespace AssistantClass
                     }
                     catch
                     {
-                        break;
+                        stream.Close();
+                        throw;
                     }
                 }
             }
@@ -168,9 +169,9 @@ namespace AssistantClass
                     uint dwHiSize = 0;
                     uint dwLoFileSize = NativeAPI.GetFileSize(hFile, ref dwHiSize);
                     //总大小
-                    ulong fileSize = dwHiSize | dwLoFileSize;
+                    ulong fileSize = ((ulong)dwHiSize << 32) | dwLoFileSize;
                     NativeAPI.CloseHandle(hFile);
-                    uint dwSizelo = 0;
+                    ulong dwSizelo = 0;
                     //每次读取的块大小，可以调整，  
                     uint dwBytes = 1000 * dwgran;
                     if (fileSize < 1000 * dwgran)
@@ -180,13 +181,14 @@ namespace AssistantClass
                     {
                         try
                         {
-                            IntPtr pMap = NativeAPI.MapViewOfFile(hMapread, 0x0002 | 0x0004 | 0x0001, dwSizelo, dwSizelo & 0xffffffff, dwBytes);
+                            //最后一块只映射剩余的大小
+                            if (fileSize < dwBytes) dwBytes = (uint)fileSize;
+                            IntPtr pMap = NativeAPI.MapViewOfFile(hMapread, 0x0002 | 0x0004 | 0x0001, (uint)(dwSizelo >> 32), (uint)(dwSizelo & 0xffffffff), dwBytes);
                             byte[] by = new byte[dwBytes];
                             Marshal.Copy(pMap, by, 0, (int)dwBytes);
                             fileStream.Write(by, 0, by.Length);
                             //解除文件映射
                             NativeAPI.UnmapViewOfFile(pMap);
-                            NativeAPI.CloseHandle(hFile);
                             //更新当前读取位置
                             dwSizelo += dwBytes;
                             fileSize -= dwBytes;
@@ -788,7 +790,7 @@ namespace AssistantClass
                     arr[0] = "";
                 else
                     arr[0] = tem.Substring(0, tem.Length - 1);
-                arr[1] = fileName.Substring(tem.Length);
+                arr[1] = fileName.Substring(Math.Min(tem.Length, fileName.Length));
 
             }
             else

@@ -32,13 +32,13 @@ namespace AssistantClass
             //路径path  相关方法类namespaceName+className， methodName方法名
             Assembly assembly = Assembly.Load(path);
 
-            object obj = assembly.CreateInstance(className);//创建类的对象
-            Type type = obj.GetType();
-            
             //反射调用方法Invoke的参数是一个object [] parameters,用于接收自定义的参数
             BindingFlags methodFlags = BindingFlags.Instance| BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
             try
             {
+                object obj = assembly.CreateInstance(className);//创建类的对象
+                Type type = obj.GetType();
+
                 MethodInfo method = null;
                 if (paramValue != null && paramType != null)
                 {
@@ -47,7 +47,8 @@ namespace AssistantClass
                     //参数类型转换
                     foreach (DictionaryEntry keyVal in idParamType)
                     {
-                        paramTypes[index] = Type.GetType("System." + keyVal.Value);
+                        //类型可写全名（System.Int32）或省略 System.（Int32）
+                        paramTypes[index] = Type.GetType(keyVal.Value.ToString()) ?? Type.GetType("System." + keyVal.Value);
                         index++;
                     }
                     method = type.GetMethod(methodName, methodFlags, null, paramTypes, null);//根据参数类型找对应要的方法
@@ -73,12 +74,12 @@ namespace AssistantClass
                         index++;
                     }
                     object s = method.Invoke(obj, param);
-                    return HttpContext.Current.Server.HtmlEncode(s.ToString()).Trim();
+                    return HttpContext.Current.Server.HtmlEncode(Convert.ToString(s)).Trim();
                 }
                 else
                 {
                     object s = method.Invoke(obj, null);
-                    return HttpContext.Current.Server.HtmlEncode(s.ToString()).Trim();
+                    return HttpContext.Current.Server.HtmlEncode(Convert.ToString(s)).Trim();
                 }
 
             }

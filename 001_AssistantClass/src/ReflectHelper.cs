@@ -152,9 +152,9 @@ namespace AssistantClass
             {
                 if (!string.IsNullOrEmpty(assemblyName))
                 {
-                    // Assembly.Load throws rather than returning null when loading fails; any
-                    // exception ends up in the catch below.
-                    Assembly assembly = Assembly.Load(assemblyName);
+                    // A file path is loaded with LoadFrom; Assembly.Load throws rather than returning
+                    // null when loading by name fails, and any exception ends up in the catch below.
+                    Assembly assembly = System.IO.File.Exists(assemblyName) ? null : Assembly.Load(assemblyName);
                     if (assembly == null)
                     {
                         assembly = Assembly.LoadFrom(assemblyName);
@@ -235,7 +235,7 @@ namespace AssistantClass
             List<string> list = new List<string>();
             if (!string.IsNullOrEmpty(assemblyName))
             {
-                Assembly assembly = Assembly.Load(assemblyName);
+                Assembly assembly = System.IO.File.Exists(assemblyName) ? null : Assembly.Load(assemblyName);
                 if (assembly == null)
                 {
                     assembly = Assembly.LoadFrom(assemblyName);
@@ -307,6 +307,7 @@ namespace AssistantClass
                 // controls.
                 Form fromObj = ReflectHelper.CreateObjectByName(assemblyName, className) as Form;
                 list = ReflectHelper.GetControlsArray(fromObj);
+                if (fromObj != null) fromObj.Dispose();
             }
             catch (Exception ex)
             {
@@ -500,11 +501,12 @@ namespace AssistantClass
                     {
                         foreach (string startName in startFieldName)
                         {
-                            // A field that matches more than one prefix is added once per matching
-                            // prefix. For example, prefixes "md" and "md5" both add "md5Key".
+                            // A field that matches more than one prefix is added once. For example,
+                            // prefixes "md" and "md5" add "md5Key" a single time.
                             if (info.Name.StartsWith(startName))
                             {
                                 fieldInfoList.Add(info);
+                                break;
                             }
                         }
                     }

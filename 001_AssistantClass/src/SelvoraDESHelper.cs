@@ -59,10 +59,10 @@ namespace AssistantClass
                 StreamReader sr = new StreamReader(cst);
                 return sr.ReadToEnd();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-
-                return ex.Message;
+                // 无法解密时返回 null，不把错误信息当作明文
+                return null;
 
             }
         }
@@ -157,7 +157,8 @@ namespace AssistantClass
         /// <returns>解密成功后明文</returns>
         public string Decrypt(string data)
         {
-            return Encoding.UTF8.GetString(Decrypt(Convert.FromBase64String(data)));
+            byte[] plain = Decrypt(Convert.FromBase64String(data));
+            return plain == null ? null : Encoding.UTF8.GetString(plain);
         }
 
         /// <summary>

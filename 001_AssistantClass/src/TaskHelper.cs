@@ -90,16 +90,14 @@ namespace AssistantClass {
         /// </summary>
         public static System.Collections.Generic.IList<Exception> GetExceptionTrack() {
             int threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-            // The list is created on first request, so callers never get null; the second check
-            // under the lock keeps one list per thread ID.
-            if (!exceptionTrackPool.ContainsKey(threadId)) {
-                lock (exceptionTrackPool) {
-                    if (!exceptionTrackPool.ContainsKey(threadId)) {
-                        exceptionTrackPool[threadId] = new List<Exception>();
-                    }
+            // The list is created on first request, so callers never get null; the pool is only
+            // read and written under the lock, since other threads add and remove their entries.
+            lock (exceptionTrackPool) {
+                if (!exceptionTrackPool.ContainsKey(threadId)) {
+                    exceptionTrackPool[threadId] = new List<Exception>();
                 }
+                return exceptionTrackPool[threadId];
             }
-            return exceptionTrackPool[threadId];
         }
 
         /// <summary>
@@ -126,13 +124,11 @@ namespace AssistantClass {
         /// </summary>
         public static void RemoveExceptionTrack() {
             int threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-            if (exceptionTrackPool.ContainsKey(threadId)) {
-                lock (exceptionTrackPool) {
-                    if (exceptionTrackPool.ContainsKey(threadId)) {
-                        exceptionTrackPool.Remove(threadId);
-                    }
+            lock (exceptionTrackPool) {
+                if (exceptionTrackPool.ContainsKey(threadId)) {
+                    exceptionTrackPool.Remove(threadId);
+                    System.Diagnostics.Debug.WriteLine(string.Format("移除异常信息跟踪队列，完成后状态（线程ID：异常数）{0}:{1}", threadId, 0), "INFO");
                 }
-                System.Diagnostics.Debug.WriteLine(string.Format("移除异常信息跟踪队列，完成后状态（线程ID：异常数）{0}:{1}", threadId, GetExceptionTrack().Count), "INFO");
             }
         }
 

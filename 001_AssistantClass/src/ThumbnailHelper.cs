@@ -79,9 +79,9 @@ namespace AssistantClass {
                 // 以jpg格式保存缩略图
                 thumbnailImage.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Jpeg);
             } catch (Exception e) {
-                // Errors from loading, drawing or saving stop here, so the method returns normally
-                // whether or not the thumbnail was written.
-                string ss = e.Message;
+                // Errors from loading, drawing or saving reach the caller, so a missing thumbnail
+                // is never taken for a written one.
+                throw new Exception("生成缩略图时出现错误:" + e.Message, e);
             } finally {
                 try {
                     if (gh != null) gh.Dispose();

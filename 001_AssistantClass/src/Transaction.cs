@@ -17,7 +17,7 @@ namespace AssistantClass
     {
         #region 属性
         //定义事务池
-        private static IDictionary TransactionPool = new Hashtable();
+        private static IDictionary TransactionPool = Hashtable.Synchronized(new Hashtable());
         /// <summary>
         /// 创建数据库连接
         /// </summary>
@@ -302,7 +302,8 @@ namespace AssistantClass
 
                 if (action != null)
                 {
-                    TaskHelper.ReduceWaitTask();
+                    // A failed outermost commit has already brought the count to zero.
+                    if (TaskHelper.GetWaitTaskCount() > 0) TaskHelper.ReduceWaitTask();
                     TryRollBackTransaction();
                 }
 
@@ -362,7 +363,8 @@ namespace AssistantClass
 
                 if (action != null)
                 {
-                    TaskHelper.ReduceWaitTask();
+                    // A failed outermost commit has already brought the count to zero.
+                    if (TaskHelper.GetWaitTaskCount() > 0) TaskHelper.ReduceWaitTask();
                     TryRollBackTransaction();
                 }
 
@@ -422,7 +424,8 @@ namespace AssistantClass
 
                 if (func != null)
                 {
-                    TaskHelper.ReduceWaitTask();
+                    // A failed outermost commit has already brought the count to zero.
+                    if (TaskHelper.GetWaitTaskCount() > 0) TaskHelper.ReduceWaitTask();
                     TryRollBackTransaction();
                 }
 
@@ -459,7 +462,8 @@ namespace AssistantClass
 
                 if (func != null)
                 {
-                    TaskHelper.ReduceWaitTask();
+                    // A failed outermost commit has already brought the count to zero.
+                    if (TaskHelper.GetWaitTaskCount() > 0) TaskHelper.ReduceWaitTask();
                     TryRollBackTransaction();
                 }
 

@@ -20,9 +20,8 @@ namespace AssistantClass
         {
             if (objectValue != null)
             {
-                // The fraction part uses \w, so "12.ab" also matches; there is no sign, so "-1"
-                // does not.
-                Regex regparent = new Regex(@"^([0-9])[0-9]*(\.\w*)?$");
+                // The fraction part is digits only; there is no sign, so "-1" does not match.
+                Regex regparent = new Regex(@"^([0-9])[0-9]*(\.\d*)?$");
                 return regparent.IsMatch(objectValue.ToString());
             }
             return false;
@@ -71,7 +70,7 @@ namespace AssistantClass
             // "-.5" pass.
             string realNumberString = @"^([-]|[.]|[-.]|[0-9])[0-9]*[.]*[0-9]+$";
 
-            string integerString = @"^([-]|[0-9])[0-9]*$";
+            string integerString = @"^[-]?[0-9]+$";
 
             Regex numberRegex = new Regex("(" + realNumberString + ")|(" + integerString + ")");
 
@@ -88,8 +87,8 @@ namespace AssistantClass
         /// <returns>数值返回true,不是数值返回false</returns>
         public static bool IsNumeric(string value)
         {
-            // Both digit runs are optional, so "+", "-" and "." each match as numeric.
-            return string.IsNullOrEmpty(value) ? false : System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?\d*[.]?\d*$");
+            // At least one digit is needed, so "+", "-" and "." alone are not numeric.
+            return string.IsNullOrEmpty(value) ? false : System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?(\d+[.]?\d*|[.]\d+)$");
         }
 
         /// <summary>
@@ -99,8 +98,8 @@ namespace AssistantClass
         /// <returns>是整数返回true,不是整数返回false</returns>
         public static bool IsInt(string value)
         {
-            // A lone "+" or "-" matches because \d* allows zero digits.
-            return string.IsNullOrEmpty(value) ? false : System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?\d*$");
+            // At least one digit is needed, so a lone "+" or "-" does not match.
+            return string.IsNullOrEmpty(value) ? false : System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?\d+$");
         }
 
         /// <summary>
@@ -176,8 +175,11 @@ namespace AssistantClass
                 return 0.0;
             }
             string fractionString = fraction;
-            // No '/' makes IndexOf return -1 and Substring throw; a numeral without '/' is not
-            // handled.
+            // A numeral without '/' is a whole number.
+            if (fractionString.IndexOf('/') < 0)
+            {
+                return double.Parse(fractionString);
+            }
             string molecule = fractionString.Substring(0, fractionString.IndexOf('/'));
             // The denominator is the text after '/', so a zero denominator returns 0.0.
             string denominator = fractionString.Substring(fractionString.IndexOf('/') + 1);
@@ -277,9 +279,9 @@ namespace AssistantClass
         public static Type GetUnderlyingType(Type type)
         {
             Type operationType = type;
-            // Any generic type goes through NullableConverter, which throws for a generic type
-            // that is not Nullable<T>.
-            if (type.IsGenericType)
+            // Only Nullable<T> goes through NullableConverter; other generic types come back as
+            // they are.
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Nullable<>))
             {
                 System.ComponentModel.NullableConverter nullableConverter = new System.ComponentModel.NullableConverter(type);
                 operationType = nullableConverter.UnderlyingType;
@@ -461,18 +463,13 @@ namespace AssistantClass
                 return string.Empty;
             }
             string result = string.Empty;
-            // The outer loop repeats the whole dictionary Count times, so with two keys the pairs
-            // come out twice, separated by stringChar.
-            for (int i = 0; i < listInfo.Count; i++)
+            foreach (string key in listInfo.Keys)
             {
-                foreach (string key in listInfo.Keys)
-                {
-                    result += key + dictChar + listInfo[key];
-                    result += arrayChar;
-                }
-                result = result.Substring(0, result.Length - 1);
-                result += stringChar;
+                result += key + dictChar + listInfo[key];
+                result += arrayChar;
             }
+            result = result.Substring(0, result.Length - 1);
+            result += stringChar;
             result = result.Substring(0, result.Length - 1);
             return result;
         }

@@ -26,8 +26,8 @@ namespace AssistantClass
         /// <returns></returns>
         public static NameValueCollection GetQueryString(string queryString, Encoding encoding, bool isEncoded)
         {
-            // Every '?' is removed, including any inside values, not only the leading one.
-            queryString = queryString.Replace("?", "");
+            // Only the leading '?' is removed; one inside a value stays.
+            queryString = queryString.TrimStart('?');
             NameValueCollection result = new NameValueCollection(StringComparer.OrdinalIgnoreCase);
             if (!string.IsNullOrEmpty(queryString))
             {
@@ -73,7 +73,8 @@ namespace AssistantClass
                     {
                         result[key] = value;
                     }
-                    if ((i == (count - 1)) && (queryString[i] == '&'))
+                    // A trailing '&' empties only a key that has no '='; a full pair before it stays.
+                    if ((i == (count - 1)) && (queryString[i] == '&') && index < 0)
                     {
                         result[key] = string.Empty;
                     }

@@ -42,8 +42,8 @@ namespace AssistantClass
             if (destHandle == System.IntPtr.Zero) return -1;
 
             MyCopyDataStruct myCds = default(MyCopyDataStruct);
-            myCds.CPath = "CPath";
-            myCds.LPath = "LPath";
+            myCds.CPath = message.ToUpper();
+            myCds.LPath = message.ToLower();
             myCds.Status = true;
             int myCdsSize = Marshal.SizeOf(typeof(MyCopyDataStruct));
             byte[] arr = new byte[myCdsSize];
@@ -53,7 +53,8 @@ namespace AssistantClass
 
             // 填充结构体
             COPYDATASTRUCT cds = default(COPYDATASTRUCT);
-            cds.lpData = tempBuffPtr.ToInt32();
+            cds.dwData = (System.IntPtr)operationType;
+            cds.lpData = tempBuffPtr;
             cds.cbData = myCdsSize;
 
             int returnValue = SendMessage(destHandle, WM_COPYDATA, System.IntPtr.Zero, ref cds);//WM_CopyData模块中指示这是WM_CopyData消息的代码共享代码中
