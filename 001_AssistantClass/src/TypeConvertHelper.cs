@@ -469,8 +469,6 @@ namespace AssistantClass
                 result += arrayChar;
             }
             result = result.Substring(0, result.Length - 1);
-            result += stringChar;
-            result = result.Substring(0, result.Length - 1);
             return result;
         }
     }
