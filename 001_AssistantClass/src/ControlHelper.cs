@@ -45,7 +45,6 @@ namespace AssistantClass
                     pValue = t.GetProperty("Checked");
                     if (pValue != null)
                     {
-                        pValue = t.GetProperty("Checked");
                         bool isChecked;
                         bool.TryParse(value, out isChecked);
                         pValue.SetValue(select, isChecked, null);
@@ -203,15 +202,15 @@ namespace AssistantClass
         public static string OpenFileDialog(string fileType)
         {
             string returnPath = string.Empty;
-            OpenFileDialog OpenFileDialog1 = new OpenFileDialog();
-            OpenFileDialog1.Multiselect = true;
-            OpenFileDialog1.Title = "请选择文件";
-            OpenFileDialog1.Filter = !string.IsNullOrEmpty(fileType) ? fileType : "所有文件(*.*)|*.*";
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Multiselect = true;
+            openFileDialog.Title = "请选择文件";
+            openFileDialog.Filter = !string.IsNullOrEmpty(fileType) ? fileType : "所有文件(*.*)|*.*";
             // Windows Forms dialogs must be shown from an STA thread. A cancelled dialog returns
             // an empty string.
-            if (OpenFileDialog1.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                returnPath = OpenFileDialog1.FileName;
+                returnPath = openFileDialog.FileName;
             }
             return returnPath;
         }

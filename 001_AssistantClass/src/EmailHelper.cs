@@ -23,8 +23,7 @@ namespace AssistantClass
             mailMessage.To.Add(mailAddress);
             //收件人的邮箱地址
             mailMessage.Subject = subject;//邮件主题
-            string body = content;
-            mailMessage.Body = body;//邮件正文
+            mailMessage.Body = content;//邮件正文
             mailMessage.SubjectEncoding = Encoding.UTF8;//设置正文主题的编码格式
             mailMessage.BodyEncoding = Encoding.GetEncoding("GB2312");
             //设置正文内容的编码格式

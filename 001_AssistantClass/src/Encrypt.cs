@@ -242,12 +242,11 @@ namespace AssistantClass
         /// <param name="str">待加密字符</param>
         public static string Md5To32(string str)
         {
-            string cl = str;
             string Md5Str = "";
 
             MD5 md5 = MD5.Create();
             //开始加密
-            byte[] s = md5.ComputeHash(Encoding.UTF8.GetBytes(cl));
+            byte[] s = md5.ComputeHash(Encoding.UTF8.GetBytes(str));
             for (int i = 0; i < s.Length; i++)
             {
                 Md5Str = Md5Str + s[i].ToString("X2"); //选择hash的格式：X2为大写
@@ -650,7 +649,7 @@ namespace AssistantClass
 
             for (var i = 0; i < rows.Count(); i++)
             {
-                var index = DataConvertHelper.ArrayIndex(AlgorithmHelper.MorseCode, rows[i].ToString(), true);
+                var index = DataConvertHelper.ArrayIndex(AlgorithmHelper.MorseCode, rows[i], true);
                 if (index >= AlgorithmHelper.MorseName.Count() || index == -1) continue;
 
                 if (!isNeedJoin)

@@ -14,7 +14,7 @@ namespace AssistantClass
         {
             // Fills the matching properties of t in place and returns the same instance. t must
             // not be null, because GetType is called on it.
-            object newOjb = null;
+            object newObj = null;
             Type temType = t.GetType();
             PropertyInfo[] properties = temType.GetProperties();
             foreach (var p in properties)
@@ -24,32 +24,32 @@ namespace AssistantClass
                 switch (p.PropertyType.Name.ToLower())
                 {
                     case "int32":
-                        newOjb = TypeConvertHelper.ObjectToInt(p.GetValue(t, null), 0);
+                        newObj = TypeConvertHelper.ObjectToInt(p.GetValue(t, null), 0);
                         break;
                     case "string":
-                        newOjb = p.GetValue(t, null);
+                        newObj = p.GetValue(t, null);
                         // Only a null string is replaced. An existing value, even an empty one, is
                         // written back unchanged.
-                        if (newOjb == null)
-                            newOjb = string.Empty;
+                        if (newObj == null)
+                            newObj = string.Empty;
                         break;
                     case "single":
-                        newOjb = TypeConvertHelper.ObjectToFloat(p.GetValue(t, null), 0f);
+                        newObj = TypeConvertHelper.ObjectToFloat(p.GetValue(t, null), 0f);
                         break;
                     case "datetime":
                         // DateTime.Now is read once per property and handed to the converter as
                         // its fallback.
-                        newOjb = TypeConvertHelper.ObjectToDateTime(p.GetValue(t, null), DateTime.Now);
+                        newObj = TypeConvertHelper.ObjectToDateTime(p.GetValue(t, null), DateTime.Now);
                         break;
                     case "decimal":
-                        newOjb = TypeConvertHelper.ObjectToDecimal(p.GetValue(t, null), decimal.Zero);
+                        newObj = TypeConvertHelper.ObjectToDecimal(p.GetValue(t, null), decimal.Zero);
                         break;
                     default:
                         // continue skips SetValue, so unmatched properties are never written.
                         continue;
                 }
                 // A property without a setter is left as it is.
-                if (p.CanWrite) p.SetValue(t, newOjb, null);
+                if (p.CanWrite) p.SetValue(t, newObj, null);
             }
             return t;
         }

@@ -106,7 +106,7 @@ namespace AssistantClass
 
         void CopyFile(string fileCopy, string fileCopyTo)
         {
-            DateTime bengTime = DateTime.Now;
+            DateTime beginTime = DateTime.Now;
             //读取偏移量
             long offset = 0;
             //每次接受大小,2百兆
@@ -117,7 +117,7 @@ namespace AssistantClass
             //获取文件的大小
             long fileSize = new FileInfo(fileCopy).Length;
             //打开文件
-            using (MemoryMappedFile mmf = MemoryMappedFile.CreateFromFile(fileCopy, FileMode.Open, bengTime.ToString()))
+            using (MemoryMappedFile mmf = MemoryMappedFile.CreateFromFile(fileCopy, FileMode.Open, beginTime.ToString()))
             {
                 int count = bytes.Length;
                 while (offset < fileSize)
@@ -142,12 +142,12 @@ namespace AssistantClass
             }
             stream.Close();
 
-            Console.WriteLine("读取耗时{0}毫秒", DateTime.Now.Subtract(bengTime).TotalMilliseconds);
+            Console.WriteLine("读取耗时{0}毫秒", DateTime.Now.Subtract(beginTime).TotalMilliseconds);
         }
 
         void CopyFileX(string fileCopy, string fileCopyTo)
         {
-            DateTime bengTime = DateTime.Now;
+            DateTime beginTime = DateTime.Now;
             StringBuilder str = new StringBuilder();
 
             //打开文件
@@ -155,7 +155,7 @@ namespace AssistantClass
             IntPtr hCopyFile = NativeAPI.CreateFile(fileCopyTo, 0x40000000, FileShare.Write, IntPtr.Zero, FileMode.Create, 0x00000080 | 0x08000000, IntPtr.Zero);
             FileStream fileStream = new FileStream(hCopyFile, FileAccess.Write, false);
 
-            if ((short)(int)hFile != -1)
+            if (hFile != new IntPtr(-1))
             {
                 //创建文件读取映射
                 IntPtr hMapread = NativeAPI.CreateFileMapping(hFile, IntPtr.Zero, 0x04, 0, 0, "~MappingTemp");
@@ -203,7 +203,7 @@ namespace AssistantClass
                 }
             }
             fileStream.Close();
-            Console.WriteLine("读取耗时{0}毫秒", DateTime.Now.Subtract(bengTime).TotalMilliseconds);
+            Console.WriteLine("读取耗时{0}毫秒", DateTime.Now.Subtract(beginTime).TotalMilliseconds);
         }
 
         #region ZlpFileInfo
@@ -420,21 +420,21 @@ namespace AssistantClass
         /// 获取相对路径
         /// </summary>
         /// <param name="rootFolder">根节点路径</param>
-        /// <param name="fileFullNmae">文件全路径</param>
+        /// <param name="fileFullName">文件全路径</param>
         /// <returns>返回相对路径</returns>
-        public static string GetRelativePath(string rootFolder, string fileFullNmae)
+        public static string GetRelativePath(string rootFolder, string fileFullName)
         {
             rootFolder = rootFolder.Replace(@"\\?\", "");
-            fileFullNmae = fileFullNmae.Replace(@"\\?\", "");
+            fileFullName = fileFullName.Replace(@"\\?\", "");
 
             Uri root = new Uri(rootFolder);
-            Uri file = new Uri(fileFullNmae);
+            Uri file = new Uri(fileFullName);
 
             //返回 IRI相对于提供的基URI的相对 URI 
-            Uri modelC = root.MakeRelativeUri(file);
+            Uri relativeUri = root.MakeRelativeUri(file);
 
             //取消转义 URI
-            string relative = Uri.UnescapeDataString(modelC.ToString());
+            string relative = Uri.UnescapeDataString(relativeUri.ToString());
             return relative;
         }
 
@@ -702,14 +702,12 @@ namespace AssistantClass
         {
             bool isEmpty = true;
 
-            bool flag = directory.GetFiles().Length != 0;
-            if (flag==false)
+            if (directory.GetFiles().Length == 0)
             {
                 ZlpDirectoryInfo subDir = new ZlpDirectoryInfo(directory.FullName);
                 ZlpDirectoryInfo[] subFolders = subDir.GetDirectories();
 
-                bool flag1 = subFolders.Length != 0;
-                if (flag1 == false)
+                if (subFolders.Length == 0)
                     isEmpty =  true;
 
                 else if (containFolder) //如果有文件夹，也要做为非空文件夹
@@ -962,11 +960,11 @@ namespace AssistantClass
             }
 
             string[] files = Directory.GetFiles(fromDir);
-            foreach (string formFileName in files)
+            foreach (string fromFileName in files)
             {
-                string fileNmae = Path.GetFileName(formFileName);
-                string toFileName = Path.Combine(toDir, fileNmae);
-                File.Copy(formFileName, toFileName);
+                string fileName = Path.GetFileName(fromFileName);
+                string toFileName = Path.Combine(toDir, fileName);
+                File.Copy(fromFileName, toFileName);
             }
 
             string[] sonDirs = Directory.GetDirectories(fromDir);

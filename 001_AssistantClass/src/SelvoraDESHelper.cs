@@ -20,7 +20,6 @@ namespace AssistantClass
                 byte[] byIv = System.Text.ASCIIEncoding.ASCII.GetBytes(Iv_64);
 
                 DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-                int i = des.KeySize;
                 MemoryStream ms = new MemoryStream();
 
                 CryptoStream cst = new CryptoStream(ms, des.CreateEncryptor(byKey, byIv), CryptoStreamMode.Write);

@@ -87,8 +87,7 @@ namespace AssistantClass {
                     if (gh != null) gh.Dispose();
                     if (thumbnailImage != null) thumbnailImage.Dispose();
                     if (originalImage != null) originalImage.Dispose();
-                } catch (Exception e) {
-                    string ss = e.Message;
+                } catch {
                 }
             }
         }

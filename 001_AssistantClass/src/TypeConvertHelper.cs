@@ -21,8 +21,8 @@ namespace AssistantClass
             if (objectValue != null)
             {
                 // The fraction part is digits only; there is no sign, so "-1" does not match.
-                Regex regparent = new Regex(@"^([0-9])[0-9]*(\.\d*)?$");
-                return regparent.IsMatch(objectValue.ToString());
+                Regex regex = new Regex(@"^([0-9])[0-9]*(\.\d*)?$");
+                return regex.IsMatch(objectValue.ToString());
             }
             return false;
         }
@@ -180,14 +180,14 @@ namespace AssistantClass
             {
                 return double.Parse(fractionString);
             }
-            string molecule = fractionString.Substring(0, fractionString.IndexOf('/'));
+            string numerator = fractionString.Substring(0, fractionString.IndexOf('/'));
             // The denominator is the text after '/', so a zero denominator returns 0.0.
             string denominator = fractionString.Substring(fractionString.IndexOf('/') + 1);
             if (string.IsNullOrEmpty(denominator) || denominator == "0")
             {
                 return 0.0;
             }
-            return double.Parse(molecule) / double.Parse(denominator.Replace("/", ""));
+            return double.Parse(numerator) / double.Parse(denominator.Replace("/", ""));
         }
 
         /// <summary>
@@ -361,12 +361,12 @@ namespace AssistantClass
         /// <returns></returns>
         public static decimal ObjectToDecimal(object objectValue, decimal defValue)
         {
-            decimal someInt;
-            if (!decimal.TryParse((objectValue ?? "").ToString(), out someInt))
+            decimal someDecimal;
+            if (!decimal.TryParse((objectValue ?? "").ToString(), out someDecimal))
             {
                 return defValue;
             }
-            return someInt;
+            return someDecimal;
         }
 
         /// <summary>
@@ -374,12 +374,12 @@ namespace AssistantClass
         /// </summary>
         public static DateTime ObjectToDateTime(object objectValue, DateTime defaultValue)
         {
-            DateTime dateReault = defaultValue;
+            DateTime dateResult = defaultValue;
             // A null or unparsable value returns defaultValue; an empty string returns the current
             // time.
-            if (objectValue == null || DateTime.TryParse(string.IsNullOrEmpty(objectValue.ToString()) ? DateTime.Now.ToString() : objectValue.ToString(), out dateReault))
+            if (objectValue == null || DateTime.TryParse(string.IsNullOrEmpty(objectValue.ToString()) ? DateTime.Now.ToString() : objectValue.ToString(), out dateResult))
             {
-                return dateReault;
+                return dateResult;
             }
 
             return defaultValue;

@@ -118,7 +118,7 @@ namespace ERP
                 GridViewDataBind();
                 gv1.ContextMenuStrip = contextMenuStrip1;
                 Data_dt_RowsCount = data_dt != null ? data_dt.Rows.Count : 0;
-                RiskTotalNumber(gv1);
+                RefreshTotalNumber(gv1);
 
                 // 更新配置文件信息
                 ConfigFileHelper info = ConfigFileHelper.LoadOrCreateFile(GlobalConfig.ConfigFilePath);
@@ -178,7 +178,7 @@ namespace ERP
                 drEach["备用联系人"] = gi.SupplierName4;
                 drEach["其他信息"] = gi.OtherInfo;
                 drEach["备注信息"] = gi.RemarkInfo;
-                RiskTotalNumber(gv1);
+                RefreshTotalNumber(gv1);
                 MessageBox.Show(GlobalConfig.AddSuccessMessage, GlobalConfig.ToolTipContent);
             }
             else if (type == 2)
@@ -202,7 +202,7 @@ namespace ERP
                     dgvrCurr.Cells["dc_OtherInfo"].Value = gi.OtherInfo;
                     dgvrCurr.Cells["dc_RemarkInfo"].Value = gi.RemarkInfo;
 
-                    RiskTotalNumber(gv1);
+                    RefreshTotalNumber(gv1);
                     MessageBox.Show(GlobalConfig.ModifySuccessMessage, GlobalConfig.ToolTipContent);
                 }
             }
@@ -334,7 +334,7 @@ namespace ERP
                         row.Visible = true;
                     }
                 }
-                RiskTotalNumber(gv1);
+                RefreshTotalNumber(gv1);
             }
         }
 
@@ -401,7 +401,7 @@ namespace ERP
                         // Rows.Remove on a bound grid drops only the grid row.
                         ((DataRowView)dataRow.DataBoundItem).Delete();
                     }
-                    RiskTotalNumber(gv1);
+                    RefreshTotalNumber(gv1);
                     MessageBox.Show(GlobalConfig.DeleteSuccessMessage, GlobalConfig.ToolTipContent);
                 }
             }
@@ -423,7 +423,7 @@ namespace ERP
         /// example, 3 matching rows out of 10 gives "3 条；". Nothing changes when the grid has no
         /// data source.
         /// </summary>
-        public void RiskTotalNumber(DataGridView dgv)
+        public void RefreshTotalNumber(DataGridView dgv)
         {
             if (dgv != null && dgv.DataSource != null)
             {
@@ -506,7 +506,7 @@ namespace ERP
                     data_dt.DefaultView.Sort = "公司名称" + " desc";
                     gv1.DataSource = data_dt;
                     Data_dt_RowsCount = data_dt != null ? data_dt.Rows.Count : 0;
-                    RiskTotalNumber(gv1);          // 行总数量
+                    RefreshTotalNumber(gv1);          // 行总数量
                     NPOIHelper.TableToExcelForXLS(data_dt, GlobalConfig.SupplierInfoFileName);
                     string result;
                     string msg = string.Empty;
